@@ -214,7 +214,7 @@ public static class TechnologyRoadmapReport
     /// </summary>
     private static IContainer Cell(TableDescriptor table) => table.Cell()
         .BorderBottom(0.5f).BorderColor(RuleColor)
-        .BorderVertical(0.25f).BorderColor(GridColor)
+        .Element(c => c.BorderVertical(0.25f).BorderColor(GridColor))
         .Padding(3);
 
     /// <summary>
