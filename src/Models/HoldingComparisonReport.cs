@@ -31,7 +31,7 @@ public static class HoldingComparisonReport
                     {
                         pageDescriptor.Size(PageSizes.A4.Landscape());
                         pageDescriptor.Margin(9, Unit.Millimetre);
-                        pageDescriptor.DefaultTextStyle(s => s.FontFamily("Roboto").FontSize(8));
+                        pageDescriptor.DefaultTextStyle(s => s.FontFamily(ReportFonts.HoldingSans).FontSize(8));
                         pageDescriptor.Header().PaddingBottom(6).Column(header =>
                         {
                             header.Item().Text(data.ReportTitle).FontSize(14).Bold();

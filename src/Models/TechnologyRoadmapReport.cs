@@ -27,7 +27,7 @@ public static class TechnologyRoadmapReport
             {
                 page.Size(PageSizes.A4.Landscape());
                 page.Margin(12, Unit.Millimetre);
-                page.DefaultTextStyle(x => x.FontFamily("Liberation Sans").FontSize(9));
+                page.DefaultTextStyle(x => x.FontFamily(ReportFonts.Sans).FontSize(9));
 
                 page.Content().Column(col =>
                 {

@@ -35,7 +35,7 @@ public static class WorkPlaceQrReport
             {
                 page.Margin(0);
                 page.Size(PageSizes.A4.Portrait());
-                page.DefaultTextStyle(x => x.FontFamily("Liberation Sans").FontSize(9));
+                page.DefaultTextStyle(x => x.FontFamily(ReportFonts.Sans).FontSize(9));
 
                 page.Content().Table(table =>
                 {
