@@ -24,7 +24,7 @@ public static class WorkPlaceQrReport
     /// <summary>
     /// Border width in points, drawn around each label.
     /// </summary>
-    private const float BlankLineWidth = 0.5f;
+    private const float LabelBorderWidth = 0.5f;
 
     public static Document CreateDocument(this WorkPlaceQrReportData data)
     {
@@ -42,8 +42,8 @@ public static class WorkPlaceQrReport
                     // A4 portrait with no margin is 210 mm wide, so four relative columns are 52.5
                     // mm each. Each label is fixed at 52.3 mm by 55 mm, which fits five rows on a
                     // 297 mm page.
-                    const float size = 55;
-                    const float correction = 52.3f;
+                    const float labelHeight = 55;
+                    const float labelWidth = 52.3f;
                     const float qrCodeSize = 45;
 
                     // compose table definition
@@ -60,10 +60,10 @@ public static class WorkPlaceQrReport
                     {
                         // Cells fill left to right, starting a new row after every fourth item.
                         table.Cell()
-                            .Height(size, Unit.Millimetre)
-                            .Width(correction, Unit.Millimetre)
+                            .Height(labelHeight, Unit.Millimetre)
+                            .Width(labelWidth, Unit.Millimetre)
                             .Container()
-                            .Border(BlankLineWidth)
+                            .Border(LabelBorderWidth)
                             .PaddingTop(1, Unit.Millimetre)
                             .PaddingHorizontal(1, Unit.Millimetre)
                             .Column(innerCol =>
